@@ -207,7 +207,7 @@ namespace TechnicalTest.Services.ReorganizeService
                     if ((syllable.Length + syllables[0].Length) < _numberColumns)
                     {
                         syllable += syllables[0];
-                        AddToResult(syllable, newLine: _result.Length > 0);
+                        AddToResult(syllable, newLine: !startLine);
                     }
                     else
                     {
@@ -217,10 +217,10 @@ namespace TechnicalTest.Services.ReorganizeService
                         }
                         else
                         {
-                            AddToResult($"{syllable}-", newLine: _result.Length > 0);
+                            AddToResult($"{syllable}-", newLine: !startLine);
                         }
 
-                        AddToResult(syllables[0], newLine: _result.Length > 0);
+                        AddToResult(syllables[0], newLine: !startLine);
                     }
 
                     syllables.RemoveAt(0);
@@ -241,7 +241,7 @@ namespace TechnicalTest.Services.ReorganizeService
                     syllables.RemoveAt(0);
                 }
 
-                AddToResult($"{syllable}-", newLine: _result.Length > 0);
+                AddToResult($"{syllable}-", newLine: !startLine);
                 // The recursive call drains the list, so the outer loop ends once it returns.
                 SplitWord(word, syllables);
             }
