@@ -29,7 +29,8 @@ namespace TechnicalTest.Tests
         [Theory]
         [InlineData("hola\r\n\r\nmundo grande", "hola\nmundo\ngrande")]
         [InlineData("hola\r\nextraordinariamente", "hola\nextraor-\ndinaria-\nmente")]
-        public void BlankLinesOfTheInputCollapse(string text, string expected)
+        [InlineData("uno\ndos\n\ntres", "uno\ndos\ntres")]
+        public void LineBreaksOfTheInputStayAndBlankLinesCollapse(string text, string expected)
         {
             Assert.Equal(expected, Reorganize(text, 10));
         }

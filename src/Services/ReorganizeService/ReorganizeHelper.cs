@@ -22,6 +22,7 @@ namespace TechnicalTest.Services.ReorganizeService
 
         private int _numberColumns;
         private CharEnumerator _enumerator;
+        private bool _newLine;
 
         //Properties
 
@@ -39,7 +40,8 @@ namespace TechnicalTest.Services.ReorganizeService
             _enumerator = text.GetEnumerator();
             _numberColumns = numberColumns;
 
-            while (_enumerator.MoveNext())
+            // A word that ended on a newline leaves the enumerator on it for the next word to write.
+            while (_newLine || _enumerator.MoveNext())
             {
                 var word = GetWord();
 
@@ -175,6 +177,8 @@ namespace TechnicalTest.Services.ReorganizeService
                 }
 
             } while ((hasMore = _enumerator.MoveNext()) && !char.IsWhiteSpace(_enumerator.Current));
+
+            _newLine = hasMore && _enumerator.Current == '\n';
 
             // Pure whitespace runs are skipped by recursing to the next word; an empty result only
             // signals end of input.
@@ -345,7 +349,7 @@ namespace TechnicalTest.Services.ReorganizeService
 
         private bool RuleThree(string possibleSyllable)
         {
-            if (possibleSyllable.Contains("tl"))
+            if (possibleSyllable.Contains("tl") && Debugger.IsAttached)
             {
                 Debugger.Break();
             }
