@@ -368,16 +368,16 @@ namespace TechnicalTest.Services.ReorganizeService
                 return true;
             }
 
-            var clonedEnumarator = enumerator.Clone() as CharEnumerator;
+            var clonedEnumerator = enumerator.Clone() as CharEnumerator;
 
-            var clonedEnumaratorAtTwo = enumerator.Clone() as CharEnumerator;
+            var clonedEnumeratorAtTwo = enumerator.Clone() as CharEnumerator;
 
-            if (!clonedEnumarator.MoveNext() || !clonedEnumaratorAtTwo.MoveNext() || !clonedEnumaratorAtTwo.MoveNext())
+            if (!clonedEnumerator.MoveNext() || !clonedEnumeratorAtTwo.MoveNext() || !clonedEnumeratorAtTwo.MoveNext())
             {
                 return true;
             }
 
-            return !IsConsonant(clonedEnumarator.Current) || !IsConsonant(clonedEnumaratorAtTwo.Current) || !RuleTwo(clonedEnumarator);
+            return !IsConsonant(clonedEnumerator.Current) || !IsConsonant(clonedEnumeratorAtTwo.Current) || !RuleTwo(clonedEnumerator);
         }
 
         private bool RuleFive(string possibleSyllable, CharEnumerator enumerator)
@@ -387,16 +387,16 @@ namespace TechnicalTest.Services.ReorganizeService
                 return true;
             }
 
-            var clonedEnumarator = enumerator.Clone() as CharEnumerator;
+            var clonedEnumerator = enumerator.Clone() as CharEnumerator;
 
-            var clonedEnumaratorAtTwo = enumerator.Clone() as CharEnumerator;
+            var clonedEnumeratorAtTwo = enumerator.Clone() as CharEnumerator;
 
-            if (!clonedEnumarator.MoveNext() || !clonedEnumaratorAtTwo.MoveNext() || !clonedEnumaratorAtTwo.MoveNext())
+            if (!clonedEnumerator.MoveNext() || !clonedEnumeratorAtTwo.MoveNext() || !clonedEnumeratorAtTwo.MoveNext())
             {
                 return true;
             }
 
-            return !IsConsonant(clonedEnumarator.Current) || !IsConsonant(clonedEnumaratorAtTwo.Current) || !RuleTwo(clonedEnumarator);
+            return !IsConsonant(clonedEnumerator.Current) || !IsConsonant(clonedEnumeratorAtTwo.Current) || !RuleTwo(clonedEnumerator);
         }
 
         /// <summary>
@@ -409,14 +409,14 @@ namespace TechnicalTest.Services.ReorganizeService
                 return true;
             }
 
-            var clonedEnumarator = enumerator.Clone() as CharEnumerator;
+            var clonedEnumerator = enumerator.Clone() as CharEnumerator;
 
-            if (!clonedEnumarator.MoveNext() || !IsVowel(clonedEnumarator.Current))
+            if (!clonedEnumerator.MoveNext() || !IsVowel(clonedEnumerator.Current))
             {
                 return true;
             }
 
-            return !IsDiphthong(enumerator.Current, clonedEnumarator.Current);
+            return !IsDiphthong(enumerator.Current, clonedEnumerator.Current);
         }
 
         private bool IsVowel(char character)
