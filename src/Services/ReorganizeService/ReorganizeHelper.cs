@@ -307,7 +307,7 @@ namespace TechnicalTest.Services.ReorganizeService
                     // hyphen warning carrying the rule number.
                     if (syllables[i].Length >= _numberColumns)
                     {
-                        AddWarning(word, syllables[i], WarningType.HyphenSeparationWarning, @rule);
+                        AddWarning(word, syllables[i], WarningType.HyphenSeparationWarning, rule);
                     }
                 }
             }
